@@ -1,0 +1,245 @@
+using Autodesk.AutoCAD.Runtime;
+using System;
+using System.ComponentModel;
+using System.Collections;
+using Autodesk.Aec.Building.DatabaseServices;
+
+namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
+{
+    /// <summary>
+    /// Immutable row of the branch table, pairing a pipe size with one value.
+    /// </summary>
+    public sealed class BranchRecord
+    {
+        public double Size
+        {
+            get
+            {
+                return m_size;
+            }
+        }
+
+        public double Value
+        {
+            get
+            {
+                return m_value;
+            }
+        }
+
+        public BranchRecord(double size, double value)
+        {
+            m_size = size;
+            m_value = value;
+        }
+
+        internal double m_size;
+        internal double m_value;
+    }
+
+    public sealed partial class BranchRecordCollection : System.Collections.IList
+    {
+        #region Methods
+
+        public void CopyTo(BranchRecord[] array, int start)
+        {
+            ((System.Collections.ICollection)this).CopyTo(array, start);
+        }
+
+        /// <summary>
+        /// There must be room for all Count items from index on. For example, Count 4 at index 1
+        /// needs Length of at least 5.
+        /// </summary>
+        void System.Collections.ICollection.CopyTo(Array array, int index)
+        {
+            if (null == array)
+            {
+                throw new ArgumentNullException("array");
+            }
+
+            if (index < 0)
+            {
+                throw new ArgumentOutOfRangeException("start");
+            }
+
+            if ((array.Rank == 1) && (index < array.Length)
+                && ((Count + index) <= array.Length))
+            {
+                // Count is read from the native table again on each pass.
+                for (int i = 0; i < Count; i++)
+                {
+                    ((IList)array)[i + index] = this[i];
+                }
+                GC.KeepAlive(this);
+            }
+            else
+            {
+                throw new ArgumentException("Error in array bounds");
+            }
+        }
+
+        object System.Collections.ICollection.SyncRoot
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        bool System.Collections.ICollection.IsSynchronized
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        bool System.Collections.IList.IsFixedSize
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        bool System.Collections.IList.IsReadOnly
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        int System.Collections.IList.Add(object value)
+        {
+            return Add((BranchRecord)value);
+        }
+
+        bool System.Collections.IList.Contains(object value)
+        {
+            return Contains((BranchRecord)value);
+        }
+
+        /// <summary>
+        /// Lookup by value is not available here. IndexOf, Insert and Remove throw
+        /// InvalidOperationException, so rows can only be removed with RemoveAt or Clear.
+        /// </summary>
+        public int IndexOf(BranchRecord item)
+        {
+            throw new InvalidOperationException();
+        }
+
+        int System.Collections.IList.IndexOf(object value)
+        {
+            BranchRecord item = (BranchRecord)value;
+            throw new InvalidOperationException();
+        }
+
+        public void Insert(int index, BranchRecord item)
+        {
+            throw new InvalidOperationException();
+        }
+
+        void System.Collections.IList.Insert(int index, object value)
+        {
+            BranchRecord pItem = (BranchRecord)value;
+            throw new InvalidOperationException();
+        }
+
+        public void Remove(BranchRecord item)
+        {
+            throw new InvalidOperationException();
+        }
+
+        void System.Collections.IList.Remove(object value)
+        {
+            BranchRecord item = (BranchRecord)value;
+            throw new InvalidOperationException();
+        }
+
+        /// <summary>
+        /// Forwards to the typed indexer. A value that is not a BranchRecord throws
+        /// InvalidCastException.
+        /// </summary>
+        object System.Collections.IList.this[int A_0]
+        {
+            get
+            {
+                return this[A_0];
+            }
+            set
+            {
+                this[A_0] = (BranchRecord)value;
+            }
+        }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            return new BranchRecordCollectionEnumerator(this);
+        }
+
+        #endregion
+
+        #region Properties
+
+        [Category("Miscellaneous")]
+        public unsafe int Count
+        {
+            get
+            {
+                // Read live from the native table on every call.
+                int ret = Module1.xi(m_pTable.GetImpObj());
+
+                GC.KeepAlive(this);
+
+                return ret;
+            }
+        }
+        #endregion
+        #region Methods
+        /// <summary>
+        /// The index is checked against the live count before the native removal. Out-of-range
+        /// values throw ArgumentOutOfRangeException.
+        /// </summary>
+        public unsafe void RemoveAt(int index)
+        {
+            int size = Count;
+
+            if ((index >= 0) && (index < size))
+            {
+                Interop.Check(Module1.xf(m_pTable.GetImpObj(), index));
+
+                GC.KeepAlive(this);
+            }
+            else
+            {
+                throw new ArgumentOutOfRangeException("index");
+            }
+        }
+
+        /// <summary>
+        /// Removes every branch row from the native table. A failing status throws through
+        /// Interop.Check.
+        /// </summary>
+        public unsafe void Clear()
+        {
+            Interop.Check(Module1.xe(m_pTable.GetImpObj()));
+
+            GC.KeepAlive(this);
+        }
+
+        #endregion
+        #region Private and internal members
+
+        /// <summary>
+        /// Bound to the owning sanitary pipe table for its whole life.
+        /// </summary>
+        internal BranchRecordCollection(SanitaryPipeTableDefinition pTable)
+        {
+            m_pTable = pTable;
+        }
+
+        private SanitaryPipeTableDefinition m_pTable;
+        #endregion
+    }
+}
