@@ -110,6 +110,19 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
             }
         }
 
+        /// <summary>
+        /// Appends the row (size and value) to the native table. Rows are appended, so its
+        /// index is the count less one.
+        /// </summary>
+        public unsafe int Add(BranchRecord item)
+        {
+            Interop.Check(Module1.xh(m_pTable.GetImpObj(), item.m_size, item.m_value));
+
+            GC.KeepAlive(this);
+
+            return Count - 1;
+        }
+
         int System.Collections.IList.Add(object value)
         {
             return Add((BranchRecord)value);
@@ -118,6 +131,11 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         bool System.Collections.IList.Contains(object value)
         {
             return Contains((BranchRecord)value);
+        }
+
+        public bool Contains(BranchRecord item)
+        {
+            throw new InvalidOperationException();
         }
 
         /// <summary>
@@ -193,6 +211,46 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
                 GC.KeepAlive(this);
 
                 return ret;
+            }
+        }
+
+        /// <summary>
+        /// Get reads the row into a new record; set writes the whole row at index.
+        /// </summary>
+        [Category("Miscellaneous")]
+        public unsafe BranchRecord this[int index]
+        {
+            get
+            {
+                int count = Count;
+
+                if ((index >= 0) && (index < count))
+                {
+                    double size, value;
+
+                    Interop.Check(Module1.xg(m_pTable.GetImpObj(), index, &size, &value));
+                    GC.KeepAlive(this);
+
+                    return new BranchRecord(size, value);
+                }
+                else
+                {
+                    throw new ArgumentOutOfRangeException("index");
+                }
+            }
+            set
+            {
+                int count = Count;
+
+                if ((index >= 0) && (index < count))
+                {
+                    Interop.Check(Module1.wh(m_pTable.GetImpObj(), index, value.m_size, value.m_value));
+                    GC.KeepAlive(this);
+                }
+                else
+                {
+                    throw new ArgumentOutOfRangeException("index");
+                }
             }
         }
         #endregion

@@ -215,6 +215,23 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
             }
         }
 
+        /// <summary>
+        /// Writes the whole row, fixture name and occupancy included, at the end of the native
+        /// table and returns its index.
+        /// </summary>
+        public unsafe int Add(FixtureUnitRecord item)
+        {
+            fixed (char* fixture = item.m_fixture)
+            {
+                Interop.Check(Module1.wj(m_pTable.GetImpObj(), fixture, (int)item.m_occupancy,
+                    item.m_cold, item.m_hot, item.m_waste));
+            }
+
+            GC.KeepAlive(this);
+
+            return Count - 1;
+        }
+
         int System.Collections.IList.Add(object value)
         {
             return Add((FixtureUnitRecord)value);
@@ -223,6 +240,11 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         bool System.Collections.IList.Contains(object value)
         {
             return Contains((FixtureUnitRecord)value);
+        }
+
+        public bool Contains(FixtureUnitRecord item)
+        {
+            return IndexOf(item) >= 0;
         }
 
         /// <summary>
@@ -316,6 +338,29 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         [Category("Miscellaneous")]
         public unsafe FixtureUnitRecord this[int index]
         {
+            // Reads the whole row back into a new record.
+            get
+            {
+                int count = Count;
+
+                if ((index >= 0) && (index < count))
+                {
+                    char* fixture;
+                    int occupancy;
+                    double cold, hot, waste;
+
+                    Interop.Check(Module1.wi(m_pTable.GetImpObj(), index, &fixture, &occupancy, &cold, &hot, &waste));
+                    GC.KeepAlive(this);
+
+                    return new FixtureUnitRecord((null == fixture) ? null : new string(fixture),
+                        (Occupancy)occupancy, cold, hot, waste);
+                }
+                else
+                {
+                    throw new ArgumentOutOfRangeException("index");
+                }
+            }
+
             // Only the cold, hot and waste values reach the native row. The fixture name and
             // occupancy of value are not written. A null value throws NullReferenceException.
             set

@@ -130,6 +130,20 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
             }
         }
 
+        /// <summary>
+        /// Appends the row (size and its three slopes) to the native table. Rows are appended, so
+        /// its index is the count less one.
+        /// </summary>
+        public unsafe int Add(OffsetRecord item)
+        {
+            Interop.Check(Module1.xm(m_pTable.GetImpObj(),
+                item.m_size, item.m_minSlope, item.m_mediumSlope, item.m_maxSlope));
+
+            GC.KeepAlive(this);
+
+            return Count - 1;
+        }
+
         int System.Collections.IList.Add(object value)
         {
             return Add((OffsetRecord)value);
@@ -138,6 +152,11 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         bool System.Collections.IList.Contains(object value)
         {
             return Contains((OffsetRecord)value);
+        }
+
+        public bool Contains(OffsetRecord item)
+        {
+            throw new InvalidOperationException();
         }
 
         /// <summary>
@@ -213,6 +232,47 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
                 GC.KeepAlive(this);
 
                 return ret;
+            }
+        }
+
+        /// <summary>
+        /// Get reads the row into a new record; set writes the whole row at index.
+        /// </summary>
+        [Category("Miscellaneous")]
+        public unsafe OffsetRecord this[int index]
+        {
+            get
+            {
+                int count = Count;
+
+                if ((index >= 0) && (index < count))
+                {
+                    double size, minSlope, mediumSlope, maxSlope;
+
+                    Interop.Check(Module1.xl(m_pTable.GetImpObj(), index, &size, &minSlope, &mediumSlope, &maxSlope));
+                    GC.KeepAlive(this);
+
+                    return new OffsetRecord(size, minSlope, mediumSlope, maxSlope);
+                }
+                else
+                {
+                    throw new ArgumentOutOfRangeException("index");
+                }
+            }
+            set
+            {
+                int count = Count;
+
+                if ((index >= 0) && (index < count))
+                {
+                    Interop.Check(Module1.wg(m_pTable.GetImpObj(), index,
+                        value.m_size, value.m_minSlope, value.m_mediumSlope, value.m_maxSlope));
+                    GC.KeepAlive(this);
+                }
+                else
+                {
+                    throw new ArgumentOutOfRangeException("index");
+                }
             }
         }
         #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using Autodesk.AutoCAD.Runtime;
-using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Aec.DatabaseServices;
 using Autodesk.Aec.Building.DatabaseServices;
@@ -50,11 +49,23 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		bool System.Collections.ICollection.IsSynchronized { get { return false; } }
 		bool IList.IsFixedSize { get { return false; } }
 		bool IList.IsReadOnly { get { return false; } }
+		unsafe public int Add(StackRecord item)
+		{
+			Interop.Check(AecbRuntime.xr(m_pTable.GetImpObj(), item.m_size, item.m_minValue, item.m_maxValue));
+			GC.KeepAlive(this);
+			// The native add appends, so the new row's index is the count less one.
+			return Count-1;
+		}
 		/// <summary>
 		/// The cast throws InvalidCastException for any value that is not a StackRecord.
 		/// </summary>
 		int IList.Add(object value) { return Add((StackRecord)value); }
 		bool IList.Contains(object value) { return Contains((StackRecord)value); }
+
+		public bool Contains(StackRecord item)
+		{
+			throw new InvalidOperationException();
+		}
 
 		public int IndexOf(StackRecord item)
 		{
@@ -108,6 +119,30 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 					GC.KeepAlive(this);
 					return n;
 				}
+			}
+		}
+
+		[Category("Miscellaneous")]
+		unsafe public StackRecord this[int index]
+		{
+			get
+			{
+				int count = Count;
+				if (index < 0 || index >= count)
+					throw new ArgumentOutOfRangeException("index");
+				double size, minValue, maxValue;
+				Interop.Check(AecbRuntime.xq(m_pTable.GetImpObj(), index, &size, &minValue, &maxValue));
+				GC.KeepAlive(this);
+				return new StackRecord(size, minValue, maxValue);
+			}
+			// The whole row is written at index.
+			set
+			{
+				int count = Count;
+				if (index < 0 || index >= count)
+					throw new ArgumentOutOfRangeException("index");
+				Interop.Check(AecbRuntime.xt(m_pTable.GetImpObj(), index, value.m_size, value.m_minValue, value.m_maxValue));
+				GC.KeepAlive(this);
 			}
 		}
 
