@@ -179,15 +179,15 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         /// Forwards to the typed indexer. A value that is not a BranchRecord throws
         /// InvalidCastException.
         /// </summary>
-        object System.Collections.IList.this[int A_0]
+        object System.Collections.IList.this[int index]
         {
             get
             {
-                return this[A_0];
+                return this[index];
             }
             set
             {
-                this[A_0] = (BranchRecord)value;
+                this[index] = (BranchRecord)value;
             }
         }
 

@@ -302,15 +302,15 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
             RemoveAt(IndexOf(item));
         }
 
-        object System.Collections.IList.this[int A_0]
+        object System.Collections.IList.this[int index]
         {
             get
             {
-                return this[A_0];
+                return this[index];
             }
             set
             {
-                this[A_0] = (FixtureUnitRecord)value;
+                this[index] = (FixtureUnitRecord)value;
             }
         }
 

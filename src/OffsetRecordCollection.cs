@@ -199,15 +199,15 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         /// <summary>
         /// Forwards to the typed indexer. A value of any other type throws InvalidCastException.
         /// </summary>
-        object System.Collections.IList.this[int A_0]
+        object System.Collections.IList.this[int index]
         {
             get
             {
-                return this[A_0];
+                return this[index];
             }
             set
             {
-                this[A_0] = (OffsetRecord)value;
+                this[index] = (OffsetRecord)value;
             }
         }
 

@@ -100,11 +100,11 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 			throw new InvalidOperationException();
 		}
 
-		object IList.this[int A_0]
+		object IList.this[int index]
 		{
-			get { return this[A_0]; }
+			get { return this[index]; }
 			// The cast throws InvalidCastException for any value that is not a StackRecord.
-			set { this[A_0] = (StackRecord)value; }
+			set { this[index] = (StackRecord)value; }
 		}
 
 		public System.Collections.IEnumerator GetEnumerator() { return new StackRecordCollectionEnumerator(this); }
@@ -294,9 +294,9 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 			Remove((EquivalentPipeLengthRecord)value);
 		}
 
-		object IList.this[int A_0]
+		object IList.this[int index]
 		{
-			get { return this[A_0]; }
+			get { return this[index]; }
 			set
 			{
 				EquivalentPipeLengthRecord item = (EquivalentPipeLengthRecord)value;
