@@ -10,7 +10,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 {
 	public sealed partial class StackRecordCollection : System.Collections.IList
 	{
-		new public void CopyTo(StackRecord[] array, int start)
+		public void CopyTo(StackRecord[] array, int start)
 		{
 			((System.Collections.ICollection)this).CopyTo(array, start);		
 		}
@@ -110,7 +110,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		public System.Collections.IEnumerator GetEnumerator() { return new StackRecordCollectionEnumerator(this); }
 
 		[Category("Miscellaneous")]
-		new public int Count
+		public int Count
 		{
 			get { 
 				unsafe {
@@ -160,7 +160,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 			}
 		}
 
-		new public void Clear()
+		public void Clear()
 		{
 			unsafe
 			{
@@ -195,7 +195,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 	}
 	public sealed class EquivalentPipeLengthRecordCollection : System.Collections.IList
 	{
-		new public void CopyTo(EquivalentPipeLengthRecord[] array, int start)
+		public void CopyTo(EquivalentPipeLengthRecord[] array, int start)
 		{
 			((System.Collections.ICollection)this).CopyTo(array, start);		
 		}
@@ -307,7 +307,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		public System.Collections.IEnumerator GetEnumerator() { return new EquivalentPipeLengthRecordCollectionEnumerator(this); }
 
 		[Category("Miscellaneous")]
-		new public int Count
+		public int Count
 		{
 			get { 
 				unsafe {
@@ -320,7 +320,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		}
 
 		[Category("Miscellaneous")]
-		unsafe public new EquivalentPipeLengthRecord this[int index]
+		unsafe public EquivalentPipeLengthRecord this[int index]
 		{
 			get
 			{
@@ -359,7 +359,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 			}
 		}
 
-		unsafe new public void Clear()
+		unsafe public void Clear()
 		{
 			// This removes every equivalent-length record in the native table.
 			Interop.Check(AecbRuntime.wy(m_pTable.GetImpObj()));
