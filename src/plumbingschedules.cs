@@ -185,7 +185,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		/// The raw pointer is taken from UnmanagedObject. The caller must keep this wrapper alive,
 		/// with GC.KeepAlive, until it has finished using the pointer.
 		/// </summary>
-		internal unsafe AecbDbSupplyPipeTableDef* GetImpObj() { IntPtr p = UnmanagedObject; void* pp = p.ToPointer(); GC.KeepAlive(this); return (AecbDbSupplyPipeTableDef*)pp; }
+		internal unsafe AecbDbSupplyPipeTableDef* GetImpObj() { void* pp = UnmanagedObject.ToPointer(); GC.KeepAlive(this); return (AecbDbSupplyPipeTableDef*)pp; }
 		protected internal SupplyPipeTableDefinition(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) {}
 
 		[Category("Equivalent Plumbing Line Lengths")]
@@ -379,19 +379,19 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		/// Same pointer pattern as the other wrappers: the caller keeps this object alive while it
 		/// uses the pointer.
 		/// </summary>
-		internal unsafe AecbDictSanitaryPipeTableDef* GetImpObj() { IntPtr p = UnmanagedObject; void* pp = p.ToPointer(); GC.KeepAlive(this); return (AecbDictSanitaryPipeTableDef*)pp; }
+		internal unsafe AecbDictSanitaryPipeTableDef* GetImpObj() { void* pp = UnmanagedObject.ToPointer(); GC.KeepAlive(this); return (AecbDictSanitaryPipeTableDef*)pp; }
 		protected internal DictionarySanitaryPipeTableDefinition(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) {}
 	}
 	[Wrapper("AecbDictSupplyPipeTableDef")]
 	public class DictionarySupplyPipeTableDefinition : Autodesk.Aec.DatabaseServices.Dictionary
 	{
-		internal unsafe AecbDictSupplyPipeTableDef* GetImpObj() { IntPtr p = UnmanagedObject; void* pp = p.ToPointer(); GC.KeepAlive(this); return (AecbDictSupplyPipeTableDef*)pp; }
+		internal unsafe AecbDictSupplyPipeTableDef* GetImpObj() { void* pp = UnmanagedObject.ToPointer(); GC.KeepAlive(this); return (AecbDictSupplyPipeTableDef*)pp; }
 		protected internal DictionarySupplyPipeTableDefinition(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) {}
 	}
 	[Wrapper("AecbEquivPipeLengthRecord")]
 	public class EquivalentPipeLengthRecord : Autodesk.Aec.DatabaseServices.ImpObject
 	{
-		internal unsafe AecbEquivPipeLengthRecord* GetImpObj() { IntPtr p = UnmanagedObject; void* pp = p.ToPointer(); GC.KeepAlive(this); return (AecbEquivPipeLengthRecord*)pp; }
+		internal unsafe AecbEquivPipeLengthRecord* GetImpObj() { void* pp = UnmanagedObject.ToPointer(); GC.KeepAlive(this); return (AecbEquivPipeLengthRecord*)pp; }
 		protected internal EquivalentPipeLengthRecord(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) {}
 
 		[Category("General")]
@@ -412,7 +412,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 	[Wrapper("AecbDbSchematicPipe")]
 	public class SchematicPipe : Autodesk.Aec.Building.DatabaseServices.Member
 	{
-		internal unsafe AecbDbSchematicPipe* GetImpObj() { IntPtr p = UnmanagedObject; void* pp = p.ToPointer(); GC.KeepAlive(this); return (AecbDbSchematicPipe*)pp; }
+		internal unsafe AecbDbSchematicPipe* GetImpObj() { void* pp = UnmanagedObject.ToPointer(); GC.KeepAlive(this); return (AecbDbSchematicPipe*)pp; }
 		protected internal SchematicPipe(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) {}
 
 		/// <summary>
@@ -456,8 +456,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		[Category("Geometry")]
 		unsafe public bool UseReferencedGeometry
 		{
-			// The native value is normalised to a managed bool.
-			get { bool b = AecbRuntime.yw(GetImpObj()) ? true : false; GC.KeepAlive(this); return b; }
+			get { bool b = AecbRuntime.yw(GetImpObj()); GC.KeepAlive(this); return b; }
 			set { Interop.Check(AecbRuntime.yv(GetImpObj(), value)); GC.KeepAlive(this); }
 		}
 
@@ -471,7 +470,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		[Category("Miscellaneous")]
 		unsafe public bool SizeLocked
 		{
-			get { bool b = AecbRuntime.yo(GetImpObj()) ? true : false; GC.KeepAlive(this); return b; }
+			get { bool b = AecbRuntime.yo(GetImpObj()); GC.KeepAlive(this); return b; }
 			set { Interop.Check(AecbRuntime.yn(GetImpObj(), value)); GC.KeepAlive(this); }
 		}
 
@@ -495,7 +494,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		[Category("Details")]
 		unsafe public bool IsLengthOverride
 		{
-			get { bool b = AecbRuntime.yi(GetImpObj()) ? true : false; GC.KeepAlive(this); return b; }
+			get { bool b = AecbRuntime.yi(GetImpObj()); GC.KeepAlive(this); return b; }
 		}
 
 		[Category("Details"), UnitType(UnitType.Distance)]
@@ -528,7 +527,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		[Category("Details")]
 		unsafe public bool IsRiseDropElevationOverride
 		{
-			get { bool b = AecbRuntime.ya(GetImpObj()) ? true : false; GC.KeepAlive(this); return b; }
+			get { bool b = AecbRuntime.ya(GetImpObj()); GC.KeepAlive(this); return b; }
 		}
 
 		/// <summary>
@@ -536,7 +535,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		/// </summary>
 		unsafe public bool IsRiseDropElevationOverrideAt(bool atStart)
 		{
-			bool b = AecbRuntime.xz(GetImpObj(), atStart) ? true : false; GC.KeepAlive(this); return b;
+			bool b = AecbRuntime.xz(GetImpObj(), atStart); GC.KeepAlive(this); return b;
 		}
 
 		/// <summary>
@@ -560,7 +559,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 	[Wrapper("AecbDbSchematicPipeStyle")]
 	public class SchematicPipeStyle : Autodesk.Aec.Building.DatabaseServices.DictionaryRecord
 	{
-		internal unsafe AecbDbSchematicPipeStyle* GetImpObj() { IntPtr p = UnmanagedObject; void* pp = p.ToPointer(); GC.KeepAlive(this); return (AecbDbSchematicPipeStyle*)pp; }
+		internal unsafe AecbDbSchematicPipeStyle* GetImpObj() { void* pp = UnmanagedObject.ToPointer(); GC.KeepAlive(this); return (AecbDbSchematicPipeStyle*)pp; }
 		protected internal SchematicPipeStyle(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) {}
 
 		[Category("Annotation")]
@@ -612,7 +611,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		[Category("Standard Sizes")]
 		unsafe public bool HasStandardSizes
 		{
-			get { bool b = AecbRuntime.zh(GetImpObj()) ? true : false; GC.KeepAlive(this); return b; }
+			get { bool b = AecbRuntime.zh(GetImpObj()); GC.KeepAlive(this); return b; }
 		}
 	}
 }
@@ -632,11 +631,10 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		{
 			get { 
 				if (m_i>=0) {
-					int i = m_i;
 					// Count is read live, so records added or removed during enumeration change
 					// what is returned, and nothing detects the change.
-					if (i<m_col.Count) {
-						BranchRecord tmp = m_col[i];
+					if (m_i<m_col.Count) {
+						BranchRecord tmp = m_col[m_i];
 						System.GC.KeepAlive(this);
 						return tmp;
 					}
@@ -670,9 +668,8 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		{
 			get { 
 				if (m_i>=0) {
-					int i = m_i;
-					if (i<m_col.Count) {
-						OffsetRecord tmp = m_col[i];
+					if (m_i<m_col.Count) {
+						OffsetRecord tmp = m_col[m_i];
 						System.GC.KeepAlive(this);
 						return tmp;
 					}
@@ -701,9 +698,8 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		{
 			get { 
 				if (m_i>=0) {
-					int i = m_i;
-					if (i<m_col.Count) {
-						StackRecord tmp = m_col[i];
+					if (m_i<m_col.Count) {
+						StackRecord tmp = m_col[m_i];
 						System.GC.KeepAlive(this);
 						return tmp;
 					}
@@ -733,10 +729,9 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 		{
 			get { 
 				if (m_i>=0) {
-					int i = m_i;
-					if (i<m_col.Count) {
+					if (m_i<m_col.Count) {
 						// Each read builds a new non-owning wrapper through the indexer.
-						EquivalentPipeLengthRecord tmp = m_col[i];
+						EquivalentPipeLengthRecord tmp = m_col[m_i];
 						System.GC.KeepAlive(this);
 						return tmp;
 					}
