@@ -160,7 +160,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 
         void System.Collections.IList.Insert(int index, object value)
         {
-            BranchRecord pItem = (BranchRecord)value;
+            BranchRecord item = (BranchRecord)value;
             throw new InvalidOperationException();
         }
 
@@ -261,9 +261,9 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         /// </summary>
         public unsafe void RemoveAt(int index)
         {
-            int size = Count;
+            int count = Count;
 
-            if ((index >= 0) && (index < size))
+            if ((index >= 0) && (index < count))
             {
                 Interop.Check(Module1.xf(m_pTable.GetImpObj(), index));
 

@@ -283,7 +283,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 
         void System.Collections.IList.Insert(int index, object value)
         {
-            FixtureUnitRecord pItem = (FixtureUnitRecord)value;
+            FixtureUnitRecord item = (FixtureUnitRecord)value;
 
             throw new InvalidOperationException();
         }
@@ -387,9 +387,9 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         /// </summary>
         public unsafe void RemoveAt(int index)
         {
-            int size = Count;
+            int count = Count;
 
-            if ((index >= 0) && (index < size))
+            if ((index >= 0) && (index < count))
             {
                 Interop.Check(Module1.we(m_pTable.GetImpObj(), index));
 

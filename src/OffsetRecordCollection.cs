@@ -181,7 +181,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 
         void System.Collections.IList.Insert(int index, object value)
         {
-            OffsetRecord pItem = (OffsetRecord)value;
+            OffsetRecord item = (OffsetRecord)value;
             throw new InvalidOperationException();
         }
 
@@ -285,9 +285,9 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         /// </summary>
         public unsafe void RemoveAt(int index)
         {
-            int size = Count;
+            int count = Count;
 
-            if ((index >= 0) && (index < size))
+            if ((index >= 0) && (index < count))
             {
                 Interop.Check(Module1.xk(m_pTable.GetImpObj(), index));
 
