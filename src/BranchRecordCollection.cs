@@ -37,7 +37,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         internal double m_value;
     }
 
-    public sealed partial class BranchRecordCollection : System.Collections.IList
+    public sealed class BranchRecordCollection : System.Collections.IList
     {
         #region Methods
 

@@ -143,7 +143,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         #endregion
     }
 
-    public sealed partial class FixtureUnitRecordCollection : System.Collections.IList
+    public sealed class FixtureUnitRecordCollection : System.Collections.IList
     {
         #region Methods
 

@@ -57,7 +57,7 @@ namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
         internal double m_maxSlope;
     }
 
-    public sealed partial class OffsetRecordCollection : System.Collections.IList
+    public sealed class OffsetRecordCollection : System.Collections.IList
     {
         #region Methods
 

@@ -8,7 +8,7 @@ using Autodesk.Aec.Building.DatabaseServices;
 
 namespace Autodesk.Aec.Building.Plumbing.DatabaseServices
 {
-	public sealed partial class StackRecordCollection : System.Collections.IList
+	public sealed class StackRecordCollection : System.Collections.IList
 	{
 		public void CopyTo(StackRecord[] array, int start)
 		{
